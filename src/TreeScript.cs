@@ -63,6 +63,8 @@ public class TreeScript : MonoBehaviour {
         Instantiate(brokenTreeObject, this.transform.position, Quaternion.identity); //Instantiate the broken tree object and position it to the same position as the regular tree object.
         
         woodPoppup.SetActive(true);
+        gameManager.itemsCollected++;
+        woodText.text = gameManager.itemsCollected + " / " + gameManager.totalItemsToCollect;
 
         gameManager.arrow.IncrementTarget();
 
