@@ -19,6 +19,7 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component copy = (Component)c.MemberwiseClone();
 				copy.gameObject = clone;
+				copy.name = clone.name;
 				if (copy is Behaviour b) b.started = false;
 				clone.components.Add(copy);
 			}
@@ -90,7 +91,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			T c = new T { gameObject = this };
+			T c = new T { gameObject = this, name = name };
 			components.Add(c);
 			return c;
 		}
