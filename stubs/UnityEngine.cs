@@ -109,8 +109,10 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		/// <summary>As in Unity, an inactive object gets no messages, and so no triggers.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) {
 				if (Engine.Has(b, methodName)) {

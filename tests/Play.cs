@@ -8,6 +8,7 @@ using Xunit;
 /// <summary>Each test plays a fresh engine through the start's scenes and events.</summary>
 public abstract class Play
 {
+	protected const string Started = "call UIController StartLevel";
 	protected readonly StringWriter log = new StringWriter();
 
 	protected Play()
