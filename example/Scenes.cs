@@ -153,7 +153,7 @@ public static class Scenes
 
 		PointOfInterest bonus = Obj("TimeBonusZone").AddComponent<PointOfInterest>();
 		bonus.timeincrease = true;
-		PointOfInterest finish = Obj("FinishZone", new Vector3(0, 0, 30)).AddComponent<PointOfInterest>();
+		PointOfInterest finish = Obj("FinishZone", new Vector3(30, 0, 30)).AddComponent<PointOfInterest>();
 		finish.completecall = true;
 		gm.arrow2D = Obj("Arrow2D").AddComponent<LookAt2D>();
 		gm.arrow2D.target = finish.transform;

@@ -212,9 +212,10 @@ public class Jobs : Play
 		Assert.Equal(0, Vector3.Distance(Find("Guard1").transform.position, Find("Waypoint1").transform.position), 3);
 		Do("exit PoliceStop ThirdPersonController", "wait 2.1");
 		Assert.False(Find("StopHint1").activeSelf);
-		Assert.True(Get<RunCirclesNavMesh>("Guard1").enabled);
+		Assert.Equal("Waypoint2", Get<AICharacterControl>("Guard1").target.gameObject.name);
 		Assert.Equal(1000, Get<HealthManager>("Guard2").health);
 		Do("set PoliceStop stop_police.sendback true", "enter PoliceStop ThirdPersonController", "exit PoliceStop ThirdPersonController", "wait 2.1");
+		Assert.False(Get<RunCirclesNavMesh>("Guard1").enabled);
 		Assert.Equal("Waypoint2", Get<AICharacterControl>("Guard1").target.gameObject.name);
 	}
 
@@ -235,6 +236,8 @@ public class Jobs : Play
 			Assert.Equal(driving, Find("Arrow").activeSelf);
 			Assert.Equal(!driving, Find("Arrow2D").activeSelf);
 		}
+		Do("wait 0.1");
+		Assert.Equal(-45, Find("Arrow2D").transform.eulerAngles.z, 3);
 	}
 
 	[Fact]
