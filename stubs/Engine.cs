@@ -24,12 +24,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			objects.Clear();
-			coroutines.Clear();
-			invokes.Clear();
+			Clear();
 			time = realtime = 0;
 			frame = 0;
-			pendingLevel = -1;
 			Time.timeScale = 1;
 			Time.deltaTime = 0;
 			RenderSettings.ambientLight = new Color(0, 0, 0, 1);
@@ -39,12 +36,17 @@ namespace UnityEngine
 
 		public static void Load(int level)
 		{
+			Clear();
+			Application.loadedLevel = level;
+			Application.loadedLevelName = SceneBuilder(level);
+		}
+
+		static void Clear()
+		{
 			objects.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			pendingLevel = -1;
-			Application.loadedLevel = level;
-			Application.loadedLevelName = SceneBuilder(level);
 		}
 
 		public static GameObject Find(string name) { return objects.Find(o => o.name == name); }

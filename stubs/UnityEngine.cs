@@ -190,7 +190,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random generator = new System.Random();
+		static System.Random generator = new System.Random();
 		public static int Range(int min, int max) { return generator.Next(min, max); }
 	}
 
