@@ -1,9 +1,7 @@
 // Stand-in for Unity's built-in components, its UI and its ad service: only the members the
 // game's scripts call. A NavMeshAgent walks straight toward its destination; there is no sound,
-// physics or rendering.
-using System.Collections.Generic;
+// physics, animation or rendering.
 
-namespace UnityEngine
 {
 	public class AudioClip : Object { }
 	public class Sprite : Object { }
@@ -26,8 +24,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class NavMeshAgent : Behaviour
