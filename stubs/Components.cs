@@ -2,6 +2,7 @@
 // game's scripts call. A NavMeshAgent walks straight toward its destination; there is no sound,
 // physics, animation or rendering.
 
+namespace UnityEngine
 {
 	public class AudioClip : Object { }
 	public class Sprite : Object { }
