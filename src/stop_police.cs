@@ -51,6 +51,7 @@ public class stop_police : MonoBehaviour {
 		if (col.gameObject.tag == "Player")
 		{
 			playertrigger = col.gameObject ;
+			StopAllCoroutines ();
 			if(GameObject.Find("Image (1)")!= null && GameObject.Find("Image (1)").GetComponent<TweenScale>())
 			{
 				GameObject.Find ("Image (1)").GetComponent<TweenScale>().enabled=true ;
@@ -78,7 +79,7 @@ public class stop_police : MonoBehaviour {
 	}
 
 	void OnTriggerExit(Collider col)
-	{     if(GameObject.Find("Image (1)")!= null && GameObject.Find("Image (1)").GetComponent<TweenScale>())
+	{     if(col.gameObject.tag == "Player" && GameObject.Find("Image (1)")!= null && GameObject.Find("Image (1)").GetComponent<TweenScale>())
 		{
 			GameObject.Find ("Image (1)").GetComponent<TweenScale>().enabled=false ;
 		}

@@ -60,6 +60,8 @@ namespace UnityEngine
 
 		public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
 
+		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.invokes.Add(new Coroutine { owner = this, method = methodName, until = Engine.time + time, frame = Engine.frame });

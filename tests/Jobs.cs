@@ -201,7 +201,7 @@ public class Jobs : Play
 	[Fact]
 	public void PoliceStopHoldsTheGuardsWhileThePlayerStays()
 	{
-		Load(1, "wait 0.1", Started, "enter PoliceStop ThirdPersonController", "wait 0.1");
+		Load(1, "wait 0.1", Started, "enter PoliceStop ThirdPersonController", "exit PoliceStop ThirdPersonController", "wait 1", "enter PoliceStop ThirdPersonController", "wait 1.5");
 		foreach (string guard in new[] { "Guard1", "Guard2" }) {
 			Assert.Equal("Waypoint1", Get<AICharacterControl>(guard).target.gameObject.name);
 			Assert.False(Get<RunCirclesNavMesh>(guard).enabled);
