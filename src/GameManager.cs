@@ -125,8 +125,6 @@ public class GameManager : MonoBehaviour {
 	void Update ()
 	{
 
-		float speedChange = Input.GetAxis ("Change Speeds");
-
 		// This starts every frame once the counts match. LevelComplete sets ended on the first
 		// call, so later calls do nothing.
 		if(completeIfEnemiesDefeated && levelEnemies == enemiesDefeated) {

@@ -253,9 +253,4 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
-
-	public static class Input
-	{
-		public static float GetAxis(string axisName) { return 0; }
-	}
 }
