@@ -7,13 +7,13 @@ public class loading : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-     StartCoroutine(st());
+     StartCoroutine(EndSplash());
 
-        // WaitForSeconds uses scaled time, so a timeScale left at 0 would stall st() forever.
+        // WaitForSeconds uses scaled time, so a timeScale left at 0 would stall EndSplash() forever.
         Time.timeScale = 1;
     }
 	
-    IEnumerator st()
+    IEnumerator EndSplash()
     {
         // The ad is requested at 2 seconds and the menu panel opens at 6 seconds.
         yield return new WaitForSeconds(2);
